@@ -149,6 +149,7 @@ public class KusHareketTests : IDisposable {
 			GameScene scene = Play(new GameScene(width, 720), "esc", "click SoundTEX", "");
 			Assert.True(Drawn(scene, "OFFTEX"));
 			Assert.False(Drawn(scene, "Musicon"));
+			Play(scene, "click OFFTEX");
 		}
 	}
 
