@@ -17,7 +17,7 @@ public class GameScene {
 		Time.timeScale = 1;
 		Transform parent = new GameObject("parent").transform;
 
-		GameObject camera = new GameObject("camera") { tag = "MainCamera" };
+		GameObject camera = new GameObject("camera");
 		camera.transform.parent = parent;
 		camera.transform.position = new Vector3(0, 0, -10);
 		camera.AddComponent<AudioSource>(); // the background music
@@ -54,8 +54,9 @@ public class GameScene {
 				return true;
 			case "click" when argument == null: // in the game area, on no control
 				return Frame(click: new Vector2(Screen.width / 2f, Screen.height * 0.9f));
-			case "click" when drawn.Any(control => control.kind == "button" && control.text == argument):
-				return Frame(click: drawn.Last(control => control.kind == "button" && control.text == argument).rect.center);
+			case "click":
+				var button = drawn.LastOrDefault(control => control.kind == "button" && control.text == argument);
+				return button.text != null && Frame(click: button.rect.center);
 			case "esc":
 				Input.keysDown.Add("escape");
 				return Frame();

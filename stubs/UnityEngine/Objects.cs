@@ -52,7 +52,7 @@ namespace UnityEngine {
 	public class Component {
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
-		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+		public string tag => gameObject.tag;
 		public AudioSource audio => (AudioSource)GetComponent(typeof(AudioSource));
 
 		public Component GetComponent(Type type) => gameObject.GetComponent(type);
