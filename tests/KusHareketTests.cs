@@ -106,7 +106,7 @@ public class KusHareketTests : IDisposable {
 	[Fact]
 	public void SoundAndMusicSwitchesAreSavedForTheNextRun() {
 		GameScene scene = Play("esc", "click Musicon");
-		Assert.Equal(0, ((AudioSource)Camera.main.GetComponent(typeof(AudioSource))).volume);
+		Assert.Equal(0, Camera.main.audio.volume);
 		Play(scene, "click SoundTEX", "");
 		Assert.Equal(0, AudioListener.volume);
 		Assert.True(Drawn(scene, "OFFTEX"));
@@ -115,7 +115,7 @@ public class KusHareketTests : IDisposable {
 
 		scene = NextRun("esc");
 		Assert.Equal(0, AudioListener.volume);
-		Assert.Equal(0, ((AudioSource)Camera.main.GetComponent(typeof(AudioSource))).volume);
+		Assert.Equal(0, Camera.main.audio.volume);
 		Assert.True(Drawn(scene, "OFFTEX"));
 	}
 
