@@ -76,16 +76,16 @@ public class KusHareket : MonoBehaviour {
 				dikeyHiz = ziplamaGucu; // Jumpin' control with a mouse click(game control)
 				audio.PlayOneShot(kanatSes); //Play the wings sound
 			}
-			// This ratio picks the tilt. Falling faster than the horizontal speed tilts to +10
-			// degrees, rising faster tilts to -10. Between -1 and 1 the ratio itself is used as
+			// This ratio picks the tilt. Falling faster than the horizontal speed tilts to -10
+			// degrees, rising faster tilts to +10. Between -1 and 1 the ratio itself is used as
 			// the angle, so with yatayHiz 1.5 and dikeyHiz 0.75 the tilt is 0.5 degrees.
 			float zRotation = dikeyHiz / yatayHiz; //Rotation of player while walking etc.
 			// When yatayHiz is 0 after die(), the ratio divides by zero and becomes +/-infinity or
 			// NaN. Infinity is caught by these clamps, but NaN passes both of them.
 			if(zRotation < -1)
-				zRotation = 10;
-			else if(zRotation > 1)
 				zRotation = -10;
+			else if(zRotation > 1)
+				zRotation = 10;
 			transform.eulerAngles = new Vector3(transform.eulerAngles.x, transform.eulerAngles.y, zRotation);
 			// Vertical motion moves this object in world space. Horizontal motion moves the
 			// parent, so the parent and its other children travel sideways together.
@@ -192,9 +192,10 @@ public class KusHareket : MonoBehaviour {
 			GUI.Label(new Rect(Screen.width/2 - Screen.width/2.2f, (Screen.height/4), (Screen.width/1.1f), (Screen.height/5)), "G A M E  O V E R");
 			if(GUI.Button(new Rect(Screen.width/2 - (Screen.width/4), Screen.height/2.5f, (Screen.width/2), (Screen.height/10)), "R E S T A R T")) //If we touch the RESTART button,
 			{
-				// Time.timeScale is not reset here. Death does not pause the game, but escape can
-				// still set timeScale to 0 while the game-over menu is showing.
+				// Death does not pause the game, but escape can still set timeScale to 0 while the
+				// game-over menu is showing, so it is reset as the pause menu's buttons do.
 				Application.LoadLevel(1);   //load the game level directly,
+				Time.timeScale = 1f;
 				main = true;
 			}
 		
@@ -202,6 +203,7 @@ public class KusHareket : MonoBehaviour {
 			{
 				main = true;
 				Application.LoadLevel(0); //Load the main menu scene 
+				Time.timeScale = 1f;
 			}
 			if(GUI.Button(new Rect(Screen.width/2 - (Screen.width/4), Screen.height/1.65f, (Screen.width/2), (Screen.height/10)), "E X I T")) 
 			{

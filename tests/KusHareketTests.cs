@@ -99,8 +99,11 @@ public class KusHareketTests : IDisposable {
 				Play(menu, "click " + button);
 				Assert.Equal(1, Said(said));
 			}
-		Play("esc", "click R E S T A R T");
-		Assert.Equal(1, Time.timeScale);
+		foreach (string[] lines in new[] { new[] { "esc" }, new[] { "hit", "esc" } })
+			foreach (string button in new[] { "R E S T A R T", "M A I N  M E N U" }) {
+				Play(lines.Append("click " + button).ToArray());
+				Assert.Equal(1, Time.timeScale);
+			}
 	}
 
 	[Fact]
