@@ -52,7 +52,7 @@ public class KusHareket : MonoBehaviour {
 	{
 		// Awake runs before Start, so the saved sound and music settings are applied before the
 		// first frame.
-		backsound = (AudioSource)Camera.main.audio.GetComponent(typeof(AudioSource));
+		backsound = Camera.main.audio;
 		// A stored value of 1 means muted. A missing key reads as 0, so sound starts on by
 		// default.
 		if(PlayerPrefs.GetInt("Ses") == 1)

@@ -53,9 +53,7 @@ namespace UnityEngine {
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
 		public string tag => gameObject.tag;
-		public AudioSource audio => (AudioSource)GetComponent(typeof(AudioSource));
-
-		public Component GetComponent(Type type) => gameObject.GetComponent(type);
+		public AudioSource audio => (AudioSource)gameObject.GetComponent(typeof(AudioSource));
 
 		// Calls the named method of this component, private ones included, as the engine calls
 		// Awake, Start, Update, OnGUI and the collision messages.
